@@ -1,0 +1,6 @@
+<%@ Page Language="C#" Inherits="LightSwitchApplication._Default" %>
+<!DOCTYPE html>
+<html>
+<head><title>schedule</title></head>
+<body></body>
+</html>
