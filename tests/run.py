@@ -63,11 +63,14 @@ def test_remove_deletes_the_event_with_the_key():
 
 def test_batch_adds_changes_and_deletes():
     changed, _ = insert()
+    changed_too, _ = insert()
     deleted, _ = insert()
     tag = uuid.uuid4().hex
-    events = crud(action="batch", added=[event(21, RecurrenceRule=tag)], changed=[event(22, Id=changed)], deleted=[{"Id": deleted}])
-    assert [stored for stored in events.values() if stored["RecurrenceRule"] == tag], events
-    assert events[changed]["StartTime"] == "2026-12-22T09:00:00" and deleted not in events, events
+    events = crud(action="batch", added=[event(21, RecurrenceRule=tag), event(21, RecurrenceRule=tag)],
+                  changed=[event(22, Id=changed), event(23, Id=changed_too)], deleted=[{"Id": deleted}])
+    assert len([stored for stored in events.values() if stored["RecurrenceRule"] == tag]) == 2, events
+    assert (events[changed]["StartTime"], events[changed_too]["StartTime"]) == ("2026-12-22T09:00:00", "2026-12-23T09:00:00"), events
+    assert deleted not in events, events
 
 
 def test_get_answers_as_written():

@@ -83,17 +83,19 @@ namespace LightSwitchApplication.WebApi
             {
                 if (param.action == "insert" || (param.action == "batch" && param.added.Count > 0))
                 {
-                    FormModel value = param.action == "insert" ? param.value : param.added.ToList()[0];
-                    var start = Convert.ToDateTime(value.StartTime);
-                    var end = Convert.ToDateTime(value.EndTime);
-                    var eventObj = context.DataWorkspace.scheduleLSData.ScheduleEvents.AddNew();
-                    eventObj.StartTime = start;
-                    eventObj.EndTime = end;
-                    eventObj.Recurrence = value.Recurrence;
-                    eventObj.AllDay = value.AllDay;
-                    eventObj.RecurrenceRule = value.RecurrenceRule;
-                    eventObj.StartTimeZone = value.StartTimeZone;
-                    eventObj.EndTimeZone = value.EndTimeZone;
+                    foreach (FormModel value in param.action == "insert" ? new List<FormModel> { param.value } : param.added.ToList())
+                    {
+                        var start = Convert.ToDateTime(value.StartTime);
+                        var end = Convert.ToDateTime(value.EndTime);
+                        var eventObj = context.DataWorkspace.scheduleLSData.ScheduleEvents.AddNew();
+                        eventObj.StartTime = start;
+                        eventObj.EndTime = end;
+                        eventObj.Recurrence = value.Recurrence;
+                        eventObj.AllDay = value.AllDay;
+                        eventObj.RecurrenceRule = value.RecurrenceRule;
+                        eventObj.StartTimeZone = value.StartTimeZone;
+                        eventObj.EndTimeZone = value.EndTimeZone;
+                    }
 
                     context.DataWorkspace.scheduleLSData.SaveChanges();
                 }
@@ -104,7 +106,10 @@ namespace LightSwitchApplication.WebApi
                         var obj = (from c in context.DataWorkspace.scheduleLSData.ScheduleEvents.Cast<ScheduleEvent>().ToList()
                                    where c.Id == Convert.ToInt32(param.key)
                                    select c).FirstOrDefault();
-                        obj.Delete();
+                        if (obj != null)
+                        {
+                            obj.Delete();
+                        }
                     }
                     else
                     {
@@ -113,29 +118,34 @@ namespace LightSwitchApplication.WebApi
                             var obj = (from c in context.DataWorkspace.scheduleLSData.ScheduleEvents.Cast<ScheduleEvent>().ToList()
                                        where c.Id == Convert.ToInt32(app.Id)
                                        select c).FirstOrDefault();
-                            obj.Delete();
+                            if (obj != null)
+                            {
+                                obj.Delete();
+                            }
                         }
                     }
                     context.DataWorkspace.scheduleLSData.SaveChanges();
                 }
                 if ((param.action == "batch" && param.changed.Count > 0) || param.action == "update")
                 {
-                    FormModel value = param.action == "update" ? param.value : param.changed.ToList()[0];
-                    var filterobj = context.DataWorkspace.scheduleLSData.ScheduleEvents.Cast<ScheduleEvent>().Where(c => c.Id == Convert.ToInt32(value.Id));
-                    if (filterobj.Count() > 0)
+                    foreach (FormModel value in param.action == "update" ? new List<FormModel> { param.value } : param.changed.ToList())
                     {
-                        var start = Convert.ToDateTime(value.StartTime);
-                        var end = Convert.ToDateTime(value.EndTime);
-                        var obj = (from ScheduleEvent c in context.DataWorkspace.scheduleLSData.ScheduleEvents
-                                   where c.Id == Convert.ToInt32(value.Id)
-                                   select c).Single();
-                        obj.StartTime = start;
-                        obj.EndTime = end;
-                        obj.Recurrence = value.Recurrence;
-                        obj.AllDay = value.AllDay;
-                        obj.RecurrenceRule = value.RecurrenceRule;
-                        obj.StartTimeZone = value.StartTimeZone;
-                        obj.EndTimeZone = value.EndTimeZone;
+                        var filterobj = context.DataWorkspace.scheduleLSData.ScheduleEvents.Cast<ScheduleEvent>().Where(c => c.Id == Convert.ToInt32(value.Id));
+                        if (filterobj.Count() > 0)
+                        {
+                            var start = Convert.ToDateTime(value.StartTime);
+                            var end = Convert.ToDateTime(value.EndTime);
+                            var obj = (from ScheduleEvent c in context.DataWorkspace.scheduleLSData.ScheduleEvents
+                                       where c.Id == Convert.ToInt32(value.Id)
+                                       select c).Single();
+                            obj.StartTime = start;
+                            obj.EndTime = end;
+                            obj.Recurrence = value.Recurrence;
+                            obj.AllDay = value.AllDay;
+                            obj.RecurrenceRule = value.RecurrenceRule;
+                            obj.StartTimeZone = value.StartTimeZone;
+                            obj.EndTimeZone = value.EndTimeZone;
+                        }
                     }
                     context.DataWorkspace.scheduleLSData.SaveChanges();
                 }
