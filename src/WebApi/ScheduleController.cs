@@ -62,8 +62,8 @@ namespace LightSwitchApplication.WebApi
                         select new FormModel
                         {
                             Id = app.Id,
-                            StartTime = Convert.ToDateTime(app.StartTime),
-                            EndTime = Convert.ToDateTime(app.EndTime),
+                            StartTime = app.StartTime,
+                            EndTime = app.EndTime,
                             AllDay = app.AllDay,
                             Recurrence = app.Recurrence,
                             RecurrenceRule = app.RecurrenceRule,
@@ -85,11 +85,9 @@ namespace LightSwitchApplication.WebApi
                 {
                     foreach (FormModel value in param.action == "insert" ? new List<FormModel> { param.value } : param.added.ToList())
                     {
-                        var start = Convert.ToDateTime(value.StartTime);
-                        var end = Convert.ToDateTime(value.EndTime);
                         var eventObj = context.DataWorkspace.scheduleLSData.ScheduleEvents.AddNew();
-                        eventObj.StartTime = start;
-                        eventObj.EndTime = end;
+                        eventObj.StartTime = value.StartTime;
+                        eventObj.EndTime = value.EndTime;
                         eventObj.Recurrence = value.Recurrence;
                         eventObj.AllDay = value.AllDay;
                         eventObj.RecurrenceRule = value.RecurrenceRule;
@@ -116,7 +114,7 @@ namespace LightSwitchApplication.WebApi
                         foreach (FormModel app in param.deleted)
                         {
                             var obj = (from c in context.DataWorkspace.scheduleLSData.ScheduleEvents.Cast<ScheduleEvent>().ToList()
-                                       where c.Id == Convert.ToInt32(app.Id)
+                                       where c.Id == app.Id
                                        select c).FirstOrDefault();
                             if (obj != null)
                             {
@@ -130,16 +128,14 @@ namespace LightSwitchApplication.WebApi
                 {
                     foreach (FormModel value in param.action == "update" ? new List<FormModel> { param.value } : param.changed.ToList())
                     {
-                        var filterobj = context.DataWorkspace.scheduleLSData.ScheduleEvents.Cast<ScheduleEvent>().Where(c => c.Id == Convert.ToInt32(value.Id));
+                        var filterobj = context.DataWorkspace.scheduleLSData.ScheduleEvents.Cast<ScheduleEvent>().Where(c => c.Id == value.Id);
                         if (filterobj.Count() > 0)
                         {
-                            var start = Convert.ToDateTime(value.StartTime);
-                            var end = Convert.ToDateTime(value.EndTime);
                             var obj = (from ScheduleEvent c in context.DataWorkspace.scheduleLSData.ScheduleEvents
-                                       where c.Id == Convert.ToInt32(value.Id)
+                                       where c.Id == value.Id
                                        select c).Single();
-                            obj.StartTime = start;
-                            obj.EndTime = end;
+                            obj.StartTime = value.StartTime;
+                            obj.EndTime = value.EndTime;
                             obj.Recurrence = value.Recurrence;
                             obj.AllDay = value.AllDay;
                             obj.RecurrenceRule = value.RecurrenceRule;
@@ -170,8 +166,8 @@ namespace LightSwitchApplication.WebApi
                         select new FormModel
                         {
                             Id = app.Id,
-                            StartTime = Convert.ToDateTime(app.StartTime),
-                            EndTime = Convert.ToDateTime(app.EndTime),
+                            StartTime = app.StartTime,
+                            EndTime = app.EndTime,
                             AllDay = app.AllDay,
                             Recurrence = app.Recurrence,
                             RecurrenceRule = app.RecurrenceRule,
